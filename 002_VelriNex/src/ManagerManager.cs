@@ -148,7 +148,7 @@ public class ManagerManager : MonoBehaviour {
                 yield return new WaitForSeconds(WAIT_TIME);
         }
 
-        if (AdManager.instance == null)
+        if (AdManager.ins == null)
         {
             obj = new GameObject();
             obj.transform.SetParent(transform);

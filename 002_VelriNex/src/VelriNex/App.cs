@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
-using VelriNex.Message;
 
 namespace VelriNex
 {

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Security.Cryptography;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
-using VelriNex.Message;
 
 namespace VelriNex
 {

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class InputManager : MonoBehaviour {
+
+	static public InputManager instance = null;
+
+	void Awake(){
+		instance = this;
+	}
+}

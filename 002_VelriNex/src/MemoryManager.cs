@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class MemoryManager : MonoBehaviour {
+
+	static public MemoryManager instance = null;
+
+	void Awake(){
+		instance = this;
+	}
+}
