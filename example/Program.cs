@@ -21,10 +21,10 @@ static class Program
 
 	static void Main()
 	{
-		Scenes.First();
+		Scenes.FirstScene();
 		Scenes.RunUntil(() => ManagerManager.instance.isInitedAllManager);
 
-		GameObject[] scene = Scenes.Loading();
+		GameObject[] scene = Scenes.LoadingScene();
 		Scenes.RunUntil(() => App.stagedata != null);
 		Print(scene);
 		foreach (GameObject root in scene) {
@@ -32,7 +32,7 @@ static class Program
 		}
 
 		shown.Clear();
-		scene = Scenes.Main();
+		scene = Scenes.MainScene();
 		Scenes.Frames(30);
 		Print(scene);
 

@@ -9,7 +9,7 @@ using UnityEngine.UI;
 /// </summary>
 public static class Scenes
 {
-	public static GameObject[] First()
+	public static GameObject[] FirstScene()
 	{
 		GameObject camera = new GameObject("Main Camera");
 		camera.tag = "MainCamera";
@@ -18,7 +18,7 @@ public static class Scenes
 		return new GameObject[] { camera, managers };
 	}
 
-	public static GameObject[] Loading()
+	public static GameObject[] LoadingScene()
 	{
 		GameObject controller = new GameObject("StartController");
 		controller.AddComponent<StartController>();
@@ -32,7 +32,7 @@ public static class Scenes
 		return new GameObject[] { controller, view };
 	}
 
-	public static GameObject[] Main()
+	public static GameObject[] MainScene()
 	{
 		GameObject canvas = new GameObject("Canvas");
 

@@ -16,11 +16,11 @@ static class Game
 	public static void Boot()
 	{
 		if (ManagerManager.instance == null) {
-			Scenes.First();
+			Scenes.FirstScene();
 			Scenes.RunUntil(() => ManagerManager.instance.isInitedAllManager);
 		}
 		if (App.stagedata == null) {
-			GameObject[] loading = Scenes.Loading();
+			GameObject[] loading = Scenes.LoadingScene();
 			Scenes.RunUntil(() => App.stagedata != null);
 			Destroy(loading);
 		}

@@ -37,7 +37,7 @@ public class StartTests
 		Game.Boot();
 		App.chara = App.stagedata = null;
 		ManagerManager.instance.isInitedAllManager = false;
-		GameObject[] loading = Scenes.Loading();
+		GameObject[] loading = Scenes.LoadingScene();
 		Scenes.Frames(3);
 		Assert.Null(App.chara);
 
@@ -56,7 +56,7 @@ public class StartTests
 	public void LoadingViewCountsBundlesAndZips()
 	{
 		Game.Boot();
-		GameObject[] loading = Scenes.Loading();
+		GameObject[] loading = Scenes.LoadingScene();
 		try {
 			StartController.instance.isLoadingAssetBundle = true;
 			StartController.instance.openAssetBundleCnt = 3;

@@ -17,7 +17,7 @@ public class ViewTests : IDisposable
 	public ViewTests()
 	{
 		Game.Boot();
-		scene = Scenes.Main();
+		scene = Scenes.MainScene();
 		canvas = scene[0];
 		Scenes.Frames(2);
 	}
