@@ -95,7 +95,7 @@ public class ViewTests : IDisposable
 	}
 
 	[Fact]
-	public void PartyViewBuysALevelOnlyWhenProdPays()
+	public void PartyViewBuysALevelOnlyWhenProdPaysAndBelowTheMaximum()
 	{
 		App.prod = 100;
 		PlayerPrefs.SetInt("tutorial_first_partyview", 2);
@@ -109,6 +109,12 @@ public class ViewTests : IDisposable
 		Game.Click("OnBuy", "Canvas/PartyView/AutoProd_2/Buy/Bt_Buy");
 		Assert.Equal(0, App.charaNum[2]);
 		Assert.Equal(60, App.prod);
+
+		App.charaNum[1] = 200;
+		App.prod = 100000;
+		Scenes.Frames(1);
+		Game.Click("OnBuy", "Canvas/PartyView/AutoProd_1/Buy/Bt_Buy");
+		Assert.Equal(200, App.charaNum[1]);
 	}
 
 	void OpenPopup(int selectNum, int charaEvo)

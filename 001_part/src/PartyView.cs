@@ -194,7 +194,7 @@ public class PartyView : MonoBehaviour, IRecieverMessage
 			if (maxNum == -1) {//(-1)
 				maxNum = int.MaxValue;
 			}
-			if (reNum >= -2 && reNum <= maxNum) {
+			if (reNum >= -2 && reNum < maxNum) {
 				// Negative levels down to -2 are accepted and priced as level 0.
 				if (reNum < 0) {
 					reNum = 0;

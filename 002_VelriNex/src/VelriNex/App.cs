@@ -387,13 +387,16 @@ namespace VelriNex
                     enemyGold = Calc.GetEnemyGold(floor);
                     enemyHP = EnemyMAXHP;
 
-                    // Defaults set first because TryParse writes zero on failure; these lines
-                    // leave enemyEvo 0 and enemySize 1 only until the parses below run.
+                    // TryParse writes zero on failure, so an empty or non-numeric size falls
+                    // back to 1 below.
                     enemyEvo = 0;
                     enemySize = 1;
 
                     int.TryParse(data[7], out enemyEvo);
-                    float.TryParse(data[8], out enemySize);
+                    if (!float.TryParse(data[8], out enemySize))
+                    {
+                        enemySize = 1;
+                    }
                 }
                 else
                 {
