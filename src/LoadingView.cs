@@ -32,7 +32,7 @@ public class LoadingView : MonoBehaviour
 			for (int i = 0; i < Img_Heart.Length; i++) {
 				// Heart i is lit while i is at most progress times 9, truncated. At 0 progress
 				// heart 0 is already lit. At 0.5 hearts 0 to 4 are lit.
-				if (i <= (int)(DownloadManager.instance.progressAB * (float)Img_Heart.Length)) {
+				if (i <= (int)(DownloadManager.instance.progressAB * Img_Heart.Length)) {
 					Img_Heart[i].enabled = true;
 				} else {
 					Img_Heart[i].enabled = false;
@@ -50,7 +50,7 @@ public class LoadingView : MonoBehaviour
 
 		} else {
 			for (int i = 0; i < Img_Heart.Length; i++) {
-				if (i <= (int)(ZipDownloader.instance.progress * (float)Img_Heart.Length)) {
+				if (i <= (int)(ZipDownloader.instance.progress * Img_Heart.Length)) {
 					Img_Heart[i].enabled = true;
 				} else {
 					Img_Heart[i].enabled = false;

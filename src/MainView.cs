@@ -148,41 +148,27 @@ public class MainView : MonoBehaviour, IRecieverMessage
         // Cycles the stage images through rows 1 to N-1. With 6 rows, loopcnt 7 gives 7 % 5 + 1 =
         // 3.
         int nowStage = VelriNex.App.loopcnt % (VelriNex.App.stagedata.GetLength(0) - 1) + 1;
-		string imagepath = string.Empty + nowStage + "chara";
-		int tmp = 0;
-		tmp = VelriNex.App.enemyID;
-		if (0 <= tmp && tmp <= 4) {
-			tmp = 1;
-		} else if (tmp == 5) {
-			tmp = 5;
-		} else if (6 <= tmp && tmp <= 7) {
-			tmp = 1;
-		} else {
-			tmp = 8;
-		}
-
 		// The sprite paths are built as "<stage>chara<enemyID>_<anim>_<frame>". For example, stage
 		// 3 and enemy 5 give "3chara5_2_1" for the first damage frame.
-		string imagepath2 = imagepath + VelriNex.App.enemyID;
-		string imagepath3 = imagepath + VelriNex.App.enemyID;
+		string imagepath = string.Empty + nowStage + "chara" + VelriNex.App.enemyID;
 
         string[] normalCommands = { 
             "interval,0.05", 
-            "asprite," + imagepath2 + "_1_1",
-			"asprite," + imagepath2 + "_1_2"
+            "asprite," + imagepath + "_1_1",
+			"asprite," + imagepath + "_1_2"
         };
         string[] damageCommands = {
             "interval,0.05",
-            "asprite," + imagepath3 + "_2_1",
-            "asprite," + imagepath3 + "_2_2",
-			"asprite," + imagepath3 + "_2_3",
+            "asprite," + imagepath + "_2_1",
+            "asprite," + imagepath + "_2_2",
+			"asprite," + imagepath + "_2_3",
             "change,Normal"
         };
         string[] destroyCommands = {
             "interval,0.5",
-            "asprite," + imagepath3 + "_3_1",
-			"asprite," + imagepath3 + "_3_2",
-            "asprite," + imagepath3 + "_3_3"
+            "asprite," + imagepath + "_3_1",
+			"asprite," + imagepath + "_3_2",
+            "asprite," + imagepath + "_3_3"
         };
         Img_Enemy_Anim["Normal"].command = normalCommands;
         Img_Enemy_Anim["Damage"].command = damageCommands;

@@ -47,7 +47,7 @@ public class ManagerManager : MonoBehaviour {
         {
             obj = new GameObject();
             obj.transform.SetParent(transform);
-            AD_Chartboost chartboost = obj.AddComponent<AD_Chartboost>();
+            obj.AddComponent<AD_Chartboost>();
         }
             
         if(AD_NoahManager.instance == null)
@@ -163,7 +163,7 @@ public class ManagerManager : MonoBehaviour {
             obj.transform.SetParent(transform);
             // OpenIABEventManager is added before InAppBillingManager on the same object.
             obj.AddComponent<OpenIABEventManager>();
-            InAppBillingManager iab = obj.AddComponent<InAppBillingManager>();
+            obj.AddComponent<InAppBillingManager>();
         }
         yield return new WaitForSeconds(WAIT_TIME);
 

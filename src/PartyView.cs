@@ -81,14 +81,11 @@ public class PartyView : MonoBehaviour, IRecieverMessage
 	private void UpdateUI()
 	{
 		double cost;
-		double damage;
 		// Row i matches chara[i] and charaNum[i]. There must be at least as many chara entries as
 		// rows.
 		for (int i = 0; i < AutoProd.Count; i++) {
 			cost = 0;
-            damage = 0;
 			double.TryParse(VelriNex.App.chara[i][2], out cost);
-            double.TryParse(VelriNex.App.chara[i][3], out damage);
 			//CostUp
 			cost = VelriNex.Calc.CostChara(cost, VelriNex.App.charaNum[i], i);
 
@@ -200,9 +197,7 @@ public class PartyView : MonoBehaviour, IRecieverMessage
 					reNum = 0;
 				}
 				double tmpCost = 0;
-				double dps = 0;
 				double.TryParse(item[2], out tmpCost);
-				double.TryParse(item[3], out dps);
 				tmpCost = VelriNex.Calc.CostChara(tmpCost, reNum, num);
 
 				// The level rises only after CostCheck has deducted the cost.
