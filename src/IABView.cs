@@ -43,35 +43,35 @@ public class IABView : MonoBehaviour, IRecieverMessage
 
 		// Read only once, in Start, so a later change to the bind is not shown until the view
 		// starts again.
-		wall_order = Server.GetBind("iab_button_name");
-		if (wall_order == string.Empty) {
+		iab_button_name = Server.GetBind("iab_button_name");
+		if (iab_button_name == string.Empty) {
 			return;
 		}
-		wallOrders = wall_order.Split(new string[] { "|" }, System.StringSplitOptions.RemoveEmptyEntries);
-		int cnt = wallOrders.Length;
+		iabButtonNames = iab_button_name.Split(new string[] { "|" }, System.StringSplitOptions.RemoveEmptyEntries);
+		int cnt = iabButtonNames.Length;
 		// The labels are the '|'-separated entries in order. A count above 3 leaves all buttons
 		// hidden.
 		if (cnt == 1) {
 			Buy1.SetActive(true);
-			Buy1.FindDeep("Text").GetComponent<Text>().text = wallOrders[0];
+			Buy1.FindDeep("Text").GetComponent<Text>().text = iabButtonNames[0];
 			Buy2.SetActive(false);
 			Buy3.SetActive(false);
 		} else if (cnt == 2) {
 			Buy1.SetActive(true);
-			Buy1.FindDeep("Text").GetComponent<Text>().text = wallOrders[0];
+			Buy1.FindDeep("Text").GetComponent<Text>().text = iabButtonNames[0];
 			Buy2.SetActive(true);
-			Buy2.FindDeep("Text").GetComponent<Text>().text = wallOrders[1];
+			Buy2.FindDeep("Text").GetComponent<Text>().text = iabButtonNames[1];
 			Buy3.SetActive(false);
 		} else if (cnt == 3) {
 			Buy1.SetActive(true);
-			Buy1.FindDeep("Text").GetComponent<Text>().text = wallOrders[0];
+			Buy1.FindDeep("Text").GetComponent<Text>().text = iabButtonNames[0];
 			Buy2.SetActive(true);
-			Buy2.FindDeep("Text").GetComponent<Text>().text = wallOrders[1];
+			Buy2.FindDeep("Text").GetComponent<Text>().text = iabButtonNames[1];
 			Buy3.SetActive(true);
-			Buy3.FindDeep("Text").GetComponent<Text>().text = wallOrders[2];
+			Buy3.FindDeep("Text").GetComponent<Text>().text = iabButtonNames[2];
 		}
 	}
 	
-	private string[] wallOrders;
-	private string wall_order;
+	private string[] iabButtonNames;
+	private string iab_button_name;
 }
